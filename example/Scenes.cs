@@ -15,7 +15,7 @@ public static class Scenes
         Engine.AddScene("2_GamePlay", GamePlay);
     }
 
-    static GameObject Make(string name, bool active = true, GameObject parent = null, float x = 0, float y = 0)
+    public static GameObject Make(string name, bool active = true, GameObject parent = null, float x = 0, float y = 0)
     {
         var go = new GameObject(name);
         go.transform.parent = parent == null ? null : parent.transform;

@@ -191,12 +191,10 @@ public class GamePlayTests : SceneTest
 
         foreach (ShowResult nothing in new[] { ShowResult.Skipped, ShowResult.Failed })
         {
-            Advertisement.ReadyForTest(nothing);
-            Press("GamePlay", "ShowRewardedAd");
+            ShowAd("GamePlay", nothing);
             Assert.True(Game.gameover);
         }
-        Advertisement.ReadyForTest(ShowResult.Finished);
-        Press("GamePlay", "ShowRewardedAd");
+        ShowAd("GamePlay", ShowResult.Finished);
         Assert.False(Game.gameover);
         Assert.True(Game._iscontinue);
     }

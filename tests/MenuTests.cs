@@ -23,6 +23,13 @@ public abstract class SceneTest
     protected static void Load(string scene) { Engine.LoadScene(scene); Frame(); }
     protected static void Press(string name, string method) { Find(name).SendMessage(method); Frame(); }
     protected static void Press(string name, string method, int n) { Find(name).SendMessage(method, n); Frame(); }
+
+    // Makes the next ad ready, ending in result, and presses the object's ad button.
+    protected static void ShowAd(string name, ShowResult result)
+    {
+        Advertisement.ReadyForTest(result);
+        Press(name, "ShowRewardedAd");
+    }
 }
 
 public class MenuTests : SceneTest
@@ -83,17 +90,14 @@ public class MenuTests : SceneTest
 
         foreach (ShowResult nothing in new[] { ShowResult.Skipped, ShowResult.Failed })
         {
-            Advertisement.ReadyForTest(nothing);
-            Press("CarSelection", "ShowRewardedAd");
+            ShowAd("CarSelection", nothing);
             Assert.Equal(1, PlayerPrefs.GetInt("Car"));
         }
-        Advertisement.ReadyForTest(ShowResult.Finished);
-        Press("CarSelection", "ShowRewardedAd");
+        ShowAd("CarSelection", ShowResult.Finished);
         Assert.Equal(2, PlayerPrefs.GetInt("Car"));
         Assert.False(Shown("Lock2"));
         Assert.True(Shown("AdButton"));
-        Advertisement.ReadyForTest(ShowResult.Finished);
-        Press("CarSelection", "ShowRewardedAd");
+        ShowAd("CarSelection", ShowResult.Finished);
         Frame();
         Assert.Equal(3, PlayerPrefs.GetInt("Car"));
         Assert.False(Shown("Lock3") || Shown("AdButton"));

@@ -3,18 +3,11 @@ using UnityEngine;
 using UnityStandardAssets.Effects;
 using UnityStandardAssets.Vehicles.Car;
 using Xunit;
+using static Scenes;
 
 /// <summary>The scripts that no scene of the example holds: each test builds what the script needs.</summary>
 public class ScriptTests : SceneTest
 {
-    static GameObject Make(string name, float x = 0, float y = 0, GameObject parent = null)
-    {
-        var go = new GameObject(name);
-        go.transform.parent = parent == null ? null : parent.transform;
-        go.transform.localPosition = new Vector3(x, y, 0);
-        return go;
-    }
-
     static void Build(Action build)
     {
         Engine.AddScene("Test", build);
@@ -94,9 +87,9 @@ public class ScriptTests : SceneTest
         Build(() =>
         {
             Make("Player_Car");
-            var car = Make("AI", 10);
+            var car = Make("AI", x: 10);
             car.AddComponent<CarAIControl>();
-            car.AddComponent<checkDistance1>().WayPoint = Make("WayPoint", 50);
+            car.AddComponent<checkDistance1>().WayPoint = Make("WayPoint", x: 50);
         });
         Frame();
         Assert.Equal("Player_Car", Get<CarAIControl>("AI").target.name);
@@ -139,11 +132,11 @@ public class ScriptTests : SceneTest
             var blast = Make("Explosion");
             blast.AddComponent<ParticleSystemMultiplier>();
             blast.AddComponent<ExplosionPhysicsForce>();
-            var crate = Make("Crate", 3);
+            var crate = Make("Crate", x: 3);
             crate.AddComponent<Rigidbody>();
             crate.AddComponent<Collider>();
-            Make("Lid", 0, 0, crate).AddComponent<Collider>();
-            Make("Far", 20).AddComponent<Rigidbody>().gameObject.AddComponent<Collider>();
+            Make("Lid", parent: crate).AddComponent<Collider>();
+            Make("Far", x: 20).AddComponent<Rigidbody>().gameObject.AddComponent<Collider>();
         });
         Assert.Equal(0f, Get<Rigidbody>("Crate").velocity.magnitude);
         Frame();
@@ -163,7 +156,7 @@ public class ScriptTests : SceneTest
             var fire = Make("Fire");
             fire.AddComponent<ParticleSystemMultiplier>().multiplier = 2;
             fire.AddComponent<ExtinguishableParticleSystem>();
-            Make("Flames", 0, 0, fire).AddComponent<ParticleSystem>();
+            Make("Flames", parent: fire).AddComponent<ParticleSystem>();
         });
         ParticleSystem flames = Get<ParticleSystem>("Flames");
         Assert.Equal(2f, flames.startSize);
