@@ -9,7 +9,7 @@ public class CarSelection : MonoBehaviour {
 	public GameObject[] cars_lock;
 	public GameObject left,right,popup,ad_button;
 	private int Count;
-	private string rewarded_ad="YOUR_GAME_ID";
+	private string game_id="YOUR_GAME_ID";
 
 
 
@@ -36,7 +36,7 @@ public class CarSelection : MonoBehaviour {
 		}
 
 		if (Advertisement.isSupported) {
-			Advertisement.Initialize (rewarded_ad);
+			Advertisement.Initialize (game_id);
 		}
 	}
 	
@@ -158,7 +158,7 @@ public class CarSelection : MonoBehaviour {
 	void unlock_Cars(){
 
 		if (Advertisement.isSupported) {
-			Advertisement.Initialize (rewarded_ad);
+			Advertisement.Initialize (game_id);
 		}
 			
 			// Each finished ad unlocks one more car, stopping at 3.

@@ -39,7 +39,7 @@ public class GamePlayScript : MonoBehaviour
     private string car2;
     private int count;
 
-    private string rewarded_ad = "YOUR_UNITY_ADS_GAME_ID";
+    private string game_id = "YOUR_UNITY_ADS_GAME_ID";
 
     public static GamePlayScript Static;
 
@@ -379,7 +379,7 @@ public class GamePlayScript : MonoBehaviour
         {
             case ShowResult.Finished:
                 Debug.Log("The ad was successfully shown.");
-                unlock_Cars();
+                continue_after_ad();
                 break;
             case ShowResult.Skipped:
                 Debug.Log("The ad was skipped before reaching the end.");
@@ -395,13 +395,12 @@ public class GamePlayScript : MonoBehaviour
         popup.SetActive(false);
     }
 
-    void unlock_Cars()
+    void continue_after_ad()
     {
-        // A finished rewarded video ends in a continue; Initialize here uses the ID stored in
-        // rewarded_ad.
+        // A finished rewarded video ends in a continue.
         if (Advertisement.isSupported)
         {
-            Advertisement.Initialize(rewarded_ad);
+            Advertisement.Initialize(game_id);
         }
 
         btnContinue();
