@@ -81,7 +81,7 @@ public class Game_Controller : MonoBehaviour
     void movePlayer(string name, Vector3 pos, Vector3 rot)
     {
         // Lookups are by name, so the scene needs exactly one object named "Motorcycle".
-        GameObject.Find(name).transform.localPosition = new Vector3(pos.x, pos.y, pos.z);
-        GameObject.Find(name).transform.eulerAngles = new Vector3(rot.x, rot.y, rot.z);
+        GameObject.Find(name).transform.localPosition = pos;
+        GameObject.Find(name).transform.eulerAngles = rot;
     }
 }
