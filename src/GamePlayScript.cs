@@ -110,8 +110,8 @@ public class GamePlayScript : MonoBehaviour
     {
         if (filling.GetComponent<Image>().fillAmount < 1f)
         {
-            // Two calls fill the bar from 0 to 1. From 0.75 a call gives 1.25, so the amount can
-            // go past 1.
+            // Two calls fill the bar from 0 to 1. From 0.75 a call gives 1, as fillAmount is
+            // clamped to 1.
             filling.GetComponent<Image>().fillAmount += 0.5f;
         }
     }
